@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class YesNoDialog : Dialog
+{
+	public System.Action onYesClick;
+	public System.Action onNoClick;
+	/// <summary>
+	/// The callback runs first, then the click sound, then Close. A null callback just closes.
+	/// </summary>
+	public virtual void OnYesClick()
+	{
+		if (onYesClick != null)
+		{
+			onYesClick();
+		}
+        Sound.instance.PlayButton(Sound.Button.Default);
+        Close();
+	}
+	public virtual void OnNoClick()
+	{
+		if (onNoClick != null)
+		{
+			onNoClick();
+		}
+        Sound.instance.PlayButton(Sound.Button.Default);
+        Close();
+	}
+}
