@@ -98,6 +98,7 @@ public class FirstSceneController : MonoBehaviour
     void Start()
     {
         CheckShowButton();
+        Invoke("FinishLoadSplashImage", 2f);
     }
 
     //启动界面结束

@@ -8,6 +8,7 @@ public class TestBuy : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		Purchaser.instance.onFinishIAP = OnFinishIAP;
 	}
 
 	private void OnFinishIAP(string id, bool result)
@@ -82,6 +83,7 @@ public class TestBuy : MonoBehaviour {
 
     public void OnBuyItem(string itemid)
 	{
+		Purchaser.instance.BuyProductID(itemid);
 	}
   
   

@@ -1,0 +1,7 @@
+public enum DialogType
+{
+    Win,
+    Settings,
+    Shop,
+    SlotMachine
+}
