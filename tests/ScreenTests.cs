@@ -503,6 +503,13 @@ public class UiPieceTests : GameTest
         Assert.Equal(0, result[2].color.r);
         Assert.Equal(255, result[2].color.a);
 
+        var bottomFirst = new VertexHelper();
+        bottomFirst.AddUIVertexTriangleStream(new List<UIVertex> { V(0, white), V(20, white) });
+        gradient.ModifyMesh(bottomFirst);
+        bottomFirst.GetUIVertexStream(result);
+        Assert.Equal(0, result[0].color.r);
+        Assert.Equal(255, result[1].color.r);
+
         gradient.enabled = false;
         var plain = new VertexHelper();
         plain.AddUIVertexTriangleStream(new List<UIVertex> { V(20, white), V(0, white) });
