@@ -54,6 +54,12 @@ public class TaskTime : MonoBehaviour
         text_timeSpeedSecond = go.transform.Find("MainTask").Find("TaskTime2").GetComponent<Text>();
     }
 
+    // A countdown stopped with its object starts again when the object shows.
+    void OnDisable()
+    {
+        counting = false;
+    }
+
     void Update()
     {
         // One countdown at a time; it re-reads the deadline each second.

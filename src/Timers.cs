@@ -50,6 +50,12 @@ public class Timers : MonoBehaviour
 
     private bool counting;
 
+    // A countdown stopped with its object starts again when the object shows.
+    void OnDisable()
+    {
+        counting = false;
+    }
+
     void Update()
     {
         // One countdown at a time; it re-reads TimeSpeed each second, so extensions show.
