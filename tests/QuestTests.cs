@@ -132,6 +132,9 @@ public class NoviceQuestTests : GameTest
     [Fact]
     public void Level7PromptStartsTheQuestAndAcceptOpensItsWindowWithAnHourCountdown()
     {
+        QuestScene.Enter(0, 0, 0);
+        Host.Step();
+        Assert.False(QuestScene.Shown("Canvas/TaskTimeOver"));
         QuestScene.Enter(0, 0, 7);
         Assert.True(QuestScene.Shown("Canvas/NewTask"));
         Assert.False(QuestScene.Shown("Novicetask"));
