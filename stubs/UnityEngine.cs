@@ -21,7 +21,6 @@ namespace UnityEngine
             return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return o != null; }
         public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original); }
@@ -114,10 +113,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObject == null ? null : gameObject.transform; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.SendMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component
@@ -160,10 +155,7 @@ namespace UnityEngine
     {
         public abstract bool keepWaiting { get; }
     }
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public class Transform : Component, IEnumerable
     {
@@ -178,7 +170,6 @@ namespace UnityEngine
             get { return parentTransform; }
             set { SetParent(value); }
         }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
@@ -298,7 +289,6 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float MoveTowards(float current, float target, float maxDelta)
@@ -321,10 +311,9 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     // Input that the host feeds for the coming frame: keys pressed and mouse buttons released.
     public static class Input
@@ -384,12 +373,10 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    // No sound device here: a clip played is only counted.
+    // No sound device here: playing a clip does nothing.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public int playCount { get; private set; }
-        public void PlayOneShot(AudioClip clip) { playCount++; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     // Holds the raw image bytes; no decoding, as nothing is drawn.

@@ -20,7 +20,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (var call in listeners.ToList()) call(); }
 
         // The copy calls the same methods on the remapped targets (a prefab's listeners on its copy).
@@ -46,8 +45,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; }
-        public int buildIndex { get; }
-        public Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        public Scene(string name) { this.name = name; }
     }
 
     // Loads a scene registered with Host at the start of the next frame, as Unity does.
@@ -127,7 +125,7 @@ namespace UnityEngine.UI
 
     public struct ColorBlock
     {
-        public Color normalColor, highlightedColor, pressedColor, selectedColor, disabledColor;
+        public Color normalColor, highlightedColor, pressedColor, disabledColor;
         public float colorMultiplier, fadeDuration;
         public static ColorBlock defaultColorBlock
         {
@@ -136,7 +134,7 @@ namespace UnityEngine.UI
                 return new ColorBlock
                 {
                     normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f), pressedColor = new Color(0.78f, 0.78f, 0.78f),
-                    selectedColor = new Color(0.96f, 0.96f, 0.96f), disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
+                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
                     colorMultiplier = 1f, fadeDuration = 0.1f
                 };
             }
@@ -147,7 +145,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public enum Transition { None, ColorTint, SpriteSwap, Animation }
-        protected enum SelectionState { Normal, Highlighted, Pressed, Selected, Disabled }
+        protected enum SelectionState { Normal, Highlighted, Pressed, Disabled }
 
         public Transition transition = Transition.ColorTint;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
@@ -215,7 +213,6 @@ namespace UnityEngine.UI
     public class VertexHelper
     {
         readonly List<UIVertex> stream = new List<UIVertex>();
-        public int currentVertCount { get { return stream.Count; } }
         public void Clear() { stream.Clear(); }
         public void GetUIVertexStream(List<UIVertex> output) { output.Clear(); output.AddRange(stream); }
         public void AddUIVertexTriangleStream(List<UIVertex> verts) { stream.AddRange(verts); }

@@ -40,7 +40,7 @@ public class iTween : MonoBehaviour
         tween.time = Number(args, "time", 1f);
         tween.delay = Number(args, "delay", 0f);
         object loop = args["looptype"] ?? args["loopType"];
-        tween.loop = loop is LoopType ? (LoopType)loop : loop == null ? LoopType.none : (LoopType)Enum.Parse(typeof(LoopType), loop.ToString());
+        tween.loop = loop is LoopType ? (LoopType)loop : LoopType.none;
         tween.ease = args.ContainsKey("easetype") ? args["easetype"].ToString() : "easeOutExpo";
         Vector3 from = kind == "scale" ? target.transform.localScale : tween.local ? target.transform.localPosition : target.transform.position;
         tween.points = args.ContainsKey("path") ? (Vector3[])args["path"]
