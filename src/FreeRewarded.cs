@@ -41,8 +41,7 @@ public class FreeRewarded : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(FREETIMECOUNT))
             {
-                float date = PlayerPrefs.GetFloat(FREETIMECOUNT);
-                return System.DateTime.FromFileTimeUtc((long)date);
+                return System.DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(FREETIMECOUNT)));
             }
             else
             {
@@ -51,7 +50,7 @@ public class FreeRewarded : MonoBehaviour
         }
         set
         {
-            PlayerPrefs.SetFloat(FREETIMECOUNT, (float)value.ToFileTimeUtc());
+            PlayerPrefs.SetString(FREETIMECOUNT, value.ToFileTimeUtc().ToString());
         }
     }
 

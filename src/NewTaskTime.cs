@@ -27,26 +27,23 @@ public class NewTaskTime : MonoBehaviour
     }
 
     /// <summary>
-    /// The deadline is stored in PlayerPrefs as a float holding the UTC file time. Without a saved
+    /// The deadline is stored in PlayerPrefs as a string holding the UTC file time. Without a saved
     /// key it returns the current time, so the remaining time is zero.
     /// </summary>
     public DateTime TimeSpeededNew
     {
         get
         {
-            // The value is read back as a float and cast to long before conversion.
             if (PlayerPrefs.HasKey(TIMESPEEDEDNEW))
             {
-                float nom = PlayerPrefs.GetFloat(TIMESPEEDEDNEW);
-                return DateTime.FromFileTimeUtc((long)(nom));
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(TIMESPEEDEDNEW)));
             }
             else
                 return DateTime.UtcNow;
         }
         set
         {
-            // The file time is written through SetFloat, so it is kept at float precision.
-            PlayerPrefs.SetFloat(TIMESPEEDEDNEW, value.ToFileTimeUtc());
+            PlayerPrefs.SetString(TIMESPEEDEDNEW, value.ToFileTimeUtc().ToString());
         }
     }
 

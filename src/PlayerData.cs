@@ -175,12 +175,9 @@ public class PlayerData
         {
             if (PlayerPrefs.HasKey(FIRST_START_TIME_KEY))
             {
-                float savedTimeFloat = PlayerPrefs.GetFloat(FIRST_START_TIME_KEY);
-                // Times are stored as file-time ticks in a float, whose 24-bit mantissa keeps only
-                // about 7 significant digits, so the loaded value can be off by minutes; day
-                // counts stay approximate. When the key is absent the getter returns the current
-                // time.
-                return DateTime.FromFileTimeUtc((long)savedTimeFloat);
+                // Times are stored as file-time ticks in a string. When the key is absent the
+                // getter returns the current time.
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(FIRST_START_TIME_KEY)));
             }
             else
                 return DateTime.UtcNow;
@@ -191,8 +188,8 @@ public class PlayerData
             // so the day deltas have a base.
             if (!PlayerPrefs.HasKey(FIRST_START_TIME_KEY))
             {
-                PlayerPrefs.SetFloat(FIRST_START_TIME_KEY, (float)value.ToFileTimeUtc());
-                PlayerPrefs.SetFloat(LAST_START_TIME_KEY, (float)value.ToFileTimeUtc());
+                PlayerPrefs.SetString(FIRST_START_TIME_KEY, value.ToFileTimeUtc().ToString());
+                PlayerPrefs.SetString(LAST_START_TIME_KEY, value.ToFileTimeUtc().ToString());
 
             }
         }
@@ -209,8 +206,7 @@ public class PlayerData
         {
             if (PlayerPrefs.HasKey(LAST_START_TIME_KEY))
             {
-                float savedTimeFloat = PlayerPrefs.GetFloat(LAST_START_TIME_KEY);
-                return DateTime.FromFileTimeUtc((long)savedTimeFloat);
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(LAST_START_TIME_KEY)));
             }
             else
                 return DateTime.UtcNow;
@@ -224,7 +220,7 @@ public class PlayerData
 
             if (deltaDays > 0)
             {
-                PlayerPrefs.SetFloat(LAST_START_TIME_KEY, (float)value.ToFileTimeUtc());
+                PlayerPrefs.SetString(LAST_START_TIME_KEY, value.ToFileTimeUtc().ToString());
             }
         }
     }
@@ -238,8 +234,7 @@ public class PlayerData
         {
             if (PlayerPrefs.HasKey(FIRST_ONE_TIME_KEY))
             {
-                float savedTimeFloat = PlayerPrefs.GetFloat(FIRST_ONE_TIME_KEY);
-                return DateTime.FromFileTimeUtc((long)savedTimeFloat);
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(FIRST_ONE_TIME_KEY)));
             }
             else
                 return DateTime.UtcNow;
@@ -249,8 +244,8 @@ public class PlayerData
             if (!PlayerPrefs.HasKey(FIRST_ONE_TIME_KEY))
             {
                 // Same write-once pattern as firstStartTime, seeding lastOneDay.
-                PlayerPrefs.SetFloat(FIRST_ONE_TIME_KEY, (float)value.ToFileTimeUtc());
-                PlayerPrefs.SetFloat(LAST_ONE_TIME_KEY, (float)value.ToFileTimeUtc());
+                PlayerPrefs.SetString(FIRST_ONE_TIME_KEY, value.ToFileTimeUtc().ToString());
+                PlayerPrefs.SetString(LAST_ONE_TIME_KEY, value.ToFileTimeUtc().ToString());
 
             }
         }
@@ -267,8 +262,7 @@ public class PlayerData
         {
             if (PlayerPrefs.HasKey(LAST_ONE_TIME_KEY))
             {
-                float savedTimeFloat = PlayerPrefs.GetFloat(LAST_ONE_TIME_KEY);
-                return DateTime.FromFileTimeUtc((long)savedTimeFloat);
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(LAST_ONE_TIME_KEY)));
             }
             else
                 return DateTime.UtcNow;
@@ -280,7 +274,7 @@ public class PlayerData
 
             if (deltaDays > 0)
             {
-                PlayerPrefs.SetFloat(LAST_ONE_TIME_KEY, (float)value.ToFileTimeUtc());
+                PlayerPrefs.SetString(LAST_ONE_TIME_KEY, value.ToFileTimeUtc().ToString());
             }
         }
     }
@@ -292,8 +286,7 @@ public class PlayerData
         {
             if (PlayerPrefs.HasKey(FIRST_TWO_TIME_KEY))
             {
-                float savedTimeFloat = PlayerPrefs.GetFloat(FIRST_TWO_TIME_KEY);
-                return DateTime.FromFileTimeUtc((long)savedTimeFloat);
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(FIRST_TWO_TIME_KEY)));
             }
             else
                 return DateTime.UtcNow;
@@ -303,8 +296,8 @@ public class PlayerData
             if (!PlayerPrefs.HasKey(FIRST_TWO_TIME_KEY))
             {
                 // Same write-once pattern, seeding lastTwoDay.
-                PlayerPrefs.SetFloat(FIRST_TWO_TIME_KEY, (float)value.ToFileTimeUtc());
-                PlayerPrefs.SetFloat(LAST_TWO_TIME_KEY, (float)value.ToFileTimeUtc());
+                PlayerPrefs.SetString(FIRST_TWO_TIME_KEY, value.ToFileTimeUtc().ToString());
+                PlayerPrefs.SetString(LAST_TWO_TIME_KEY, value.ToFileTimeUtc().ToString());
 
             }
         }
@@ -321,8 +314,7 @@ public class PlayerData
         {
             if (PlayerPrefs.HasKey(LAST_TWO_TIME_KEY))
             {
-                float savedTimeFloat = PlayerPrefs.GetFloat(LAST_TWO_TIME_KEY);
-                return DateTime.FromFileTimeUtc((long)savedTimeFloat);
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(LAST_TWO_TIME_KEY)));
             }
             else
                 return DateTime.UtcNow;
@@ -334,7 +326,7 @@ public class PlayerData
 
             if (deltaDays > 0)
             {
-                PlayerPrefs.SetFloat(LAST_TWO_TIME_KEY, (float)value.ToFileTimeUtc());
+                PlayerPrefs.SetString(LAST_TWO_TIME_KEY, value.ToFileTimeUtc().ToString());
             }
         }
     }

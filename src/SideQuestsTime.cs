@@ -39,10 +39,8 @@ public class SideQuestsTime : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(TIMESPEEDEDFIRST))
             {
-                var binVal = PlayerPrefs.GetFloat(TIMESPEEDEDFIRST);
-                // The stored value is file time, in 100 ns ticks since 1601, read back through a
-                // float and cast to long.
-                return DateTime.FromFileTimeUtc((long)binVal);
+                // The stored value is file time, in 100 ns ticks since 1601, kept as a string.
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(TIMESPEEDEDFIRST)));
             }
             else
             {
@@ -54,7 +52,7 @@ public class SideQuestsTime : MonoBehaviour
 
         set
         {
-            PlayerPrefs.SetFloat(TIMESPEEDEDFIRST, value.ToFileTimeUtc());
+            PlayerPrefs.SetString(TIMESPEEDEDFIRST, value.ToFileTimeUtc().ToString());
         }
     }
 
@@ -64,8 +62,7 @@ public class SideQuestsTime : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(TIMESPEEDEDTHIRD))
             {
-                var binVal = PlayerPrefs.GetFloat(TIMESPEEDEDTHIRD);
-                return DateTime.FromFileTimeUtc((long)binVal);
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(TIMESPEEDEDTHIRD)));
             }
             else
             {
@@ -75,7 +72,7 @@ public class SideQuestsTime : MonoBehaviour
 
         set
         {
-            PlayerPrefs.SetFloat(TIMESPEEDEDTHIRD, value.ToFileTimeUtc());
+            PlayerPrefs.SetString(TIMESPEEDEDTHIRD, value.ToFileTimeUtc().ToString());
         }
     }
 

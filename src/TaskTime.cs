@@ -33,15 +33,14 @@ public class TaskTime : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(TIMESPEEDEDSECOND))
             {
-                float nom = PlayerPrefs.GetFloat(TIMESPEEDEDSECOND);
-                return DateTime.FromFileTimeUtc((long)(nom));
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(TIMESPEEDEDSECOND)));
             }
             else
                 return DateTime.UtcNow;
         }
         set
         {
-            PlayerPrefs.SetFloat(TIMESPEEDEDSECOND, value.ToFileTimeUtc());
+            PlayerPrefs.SetString(TIMESPEEDEDSECOND, value.ToFileTimeUtc().ToString());
         }
     }
 

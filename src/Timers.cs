@@ -33,15 +33,14 @@ public class Timers : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(TIMESPEED))
             {
-                float nom = PlayerPrefs.GetFloat(TIMESPEED);
-                return DateTime.FromFileTimeUtc((long)(nom));
+                return DateTime.FromFileTimeUtc(long.Parse(PlayerPrefs.GetString(TIMESPEED)));
             }
             else
                 return DateTime.UtcNow;
         }
         set
         {
-            PlayerPrefs.SetFloat(TIMESPEED, value.ToFileTimeUtc());
+            PlayerPrefs.SetString(TIMESPEED, value.ToFileTimeUtc().ToString());
         }
     }
 

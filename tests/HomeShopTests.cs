@@ -436,7 +436,7 @@ public class RewardTests : GameTest
         Assert.False(free.Free.GetComponent<Button>().enabled);
         var m = Regex.Match(free.TimeText.text, @"^(\d\d) : \d\d$");
         Assert.True(m.Success, free.TimeText.text);
-        Assert.InRange(int.Parse(m.Groups[1].Value), 7, 22);
+        Assert.InRange(int.Parse(m.Groups[1].Value), 14, 15);
 
         FreeRewarded.instance.FreeTimeCount = DateTime.UtcNow.AddMinutes(-60);
         Host.Step();

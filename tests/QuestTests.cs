@@ -144,7 +144,7 @@ public class NoviceQuestTests : GameTest
         Host.Step();
         Assert.False(QuestScene.Shown("Canvas/NewTask"));
         Assert.True(QuestScene.Shown("Canvas/Novicetask/NewTask"));
-        Assert.InRange(QuestScene.Minutes("Canvas/Novicetask/NewTask/TaskTime1"), 50, 70);
+        Assert.InRange(QuestScene.Minutes("Canvas/Novicetask/NewTask/TaskTime1"), 59.75, 60);
         Assert.Equal("25 Coin", QuestScene.Text("Canvas/Discount"));
         Assert.Empty(Host.errors);
     }
@@ -203,7 +203,7 @@ public class NoviceQuestTests : GameTest
     {
         QuestScene.Enter(0, 0, 7);
         Scene.Click("Canvas/NewTask/accept");
-        NewTaskTime.instance.TimeSpeededNew = DateTime.UtcNow.AddMinutes(-60);
+        NewTaskTime.instance.TimeSpeededNew = DateTime.UtcNow.AddMinutes(-1);
         Host.Step();
         Assert.Equal("Game task time is over!\n\nmission failed! failed!", QuestScene.Text("Canvas/TaskTimeOver/Text"));
         Scene.Click("Canvas/TaskTimeOver/Image");
@@ -241,7 +241,7 @@ public class MainQuestTests : GameTest
         Host.Step();
         Assert.False(QuestScene.Shown("Canvas/MainTask"));
         Assert.True(QuestScene.Shown("Canvas/Novicetask/MainTask"));
-        Assert.InRange(QuestScene.Minutes("Canvas/Novicetask/MainTask/TaskTime2"), 50, 70);
+        Assert.InRange(QuestScene.Minutes("Canvas/Novicetask/MainTask/TaskTime2"), 59.75, 60);
         Assert.Empty(Host.errors);
     }
 
@@ -294,7 +294,7 @@ public class DiscountTimerTests : GameTest
         Timers.instance.TimeSpeed = DateTime.UtcNow.AddMinutes(40);
         QuestScene.Enter(0, 0, 0);
         Assert.Equal("25 Coin", QuestScene.Text("Canvas/Discount"));
-        Assert.InRange(QuestScene.Minutes("Canvas/Time"), 25, 55);
+        Assert.InRange(QuestScene.Minutes("Canvas/Time"), 39.75, 40);
 
         Timers.instance.TimeSpeed = DateTime.UtcNow.AddMinutes(-60);
         Host.Step();
@@ -310,7 +310,7 @@ public class DiscountTimerTests : GameTest
         QuestScene.Enter(0, 2, 0);
         Scene.Click("Canvas/MainTask/accept");
         Host.Run(1.5f);
-        Assert.InRange(QuestScene.Minutes("Canvas/Time"), 70, 110);
+        Assert.InRange(QuestScene.Minutes("Canvas/Time"), 89.75, 90);
 
         Timers.instance.TimeSpeed = DateTime.UtcNow.AddMinutes(-60);
         TaskManager.instance.MainTaskPromptFir = true;
@@ -319,7 +319,7 @@ public class DiscountTimerTests : GameTest
         Scene.Click("Canvas/MainTask/accept");
         Host.Run(1.5f);
         Assert.Equal("25 Coin", QuestScene.Text("Canvas/Discount"));
-        Assert.InRange(QuestScene.Minutes("Canvas/Time"), 15, 45);
+        Assert.InRange(QuestScene.Minutes("Canvas/Time"), 29.75, 30);
         Assert.Empty(Host.errors);
     }
 }
@@ -352,7 +352,7 @@ public class SideQuestTests : GameTest, IDisposable
         Host.Step();
         Assert.True(QuestScene.Shown("Canvas/Linedrawer"));
         Assert.Equal("0/55", QuestScene.Text("Canvas/Sidequests/Word/Text"));
-        Assert.InRange(QuestScene.Minutes("Canvas/Sidequests/Word/TaskTime3"), 50, 70);
+        Assert.InRange(QuestScene.Minutes("Canvas/Sidequests/Word/TaskTime3"), 59.75, 60);
 
         TaskManager.instance.WordCount = 10;
         Host.Run(3f);
@@ -379,7 +379,7 @@ public class SideQuestTests : GameTest, IDisposable
     public void WordDeadlineFailsTheTaskOnce()
     {
         StartDay(WordSeed);
-        SideQuestsTime.instance.TimeSpeededThird = DateTime.UtcNow.AddMinutes(-60);
+        SideQuestsTime.instance.TimeSpeededThird = DateTime.UtcNow.AddMinutes(-1);
         Host.Step();
         Assert.Equal("游戏任务时间结束!\n\n任务失败!失败了!", QuestScene.Text("Canvas/TaskTimeOver/Text"));
         Scene.Click("Canvas/TaskTimeOver/Image");
@@ -407,7 +407,7 @@ public class SideQuestTests : GameTest, IDisposable
         GameState.unlockedWorld = 0; GameState.unlockedSubWorld = 1; GameState.unlockedLevel = 5;
         StartDay(LevelSeed);
         Assert.Equal("0/5", QuestScene.Text("Canvas/Sidequests/Level/Text"));
-        Assert.InRange(QuestScene.Minutes("Canvas/Sidequests/Level/TaskTime4"), 7.5, 22.5);
+        Assert.InRange(QuestScene.Minutes("Canvas/Sidequests/Level/TaskTime4"), 14.75, 15);
 
         GameState.unlockedLevel = 6;
         FinishLevel(true);
@@ -453,7 +453,7 @@ public class GiftPackTests : GameTest
         Host.Step();
         Assert.True(QuestScene.Shown("Canvas/NoveicGift"));
         Assert.False(QuestScene.Shown("Canvas/NomOneGift"));
-        Assert.InRange(QuestScene.Minutes("Canvas/NoveicGift/Time"), 23 * 60 + 45, 24 * 60 + 10);
+        Assert.InRange(QuestScene.Minutes("Canvas/NoveicGift/Time"), 24 * 60 - 0.25, 24 * 60);
 
         TaskManager.instance.BackWin = true;
         Scene.Click("Canvas/NoveicGift");
@@ -483,7 +483,7 @@ public class GiftPackTests : GameTest
         Assert.False(QuestScene.Shown("Canvas/NoveicGift"));
         Assert.True(QuestScene.Shown("Canvas/NomOneGift"));
         Assert.False(QuestScene.Shown("Canvas/NomTwoGift"));
-        Assert.InRange(QuestScene.Minutes("Canvas/NomOneGift/Time"), 23 * 60 + 45, 24 * 60 + 10);
+        Assert.InRange(QuestScene.Minutes("Canvas/NomOneGift/Time"), 24 * 60 - 0.25, 24 * 60);
 
         TaskManager.instance.IsNomOneGift = false;
         Host.Run(0.2f);
