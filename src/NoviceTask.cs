@@ -48,7 +48,8 @@ public class NoviceTask : MonoBehaviour {
     private int _noviceCount;
     /// <summary>
     /// The novice quest and every main quest store their progress under this one key. Resetting it
-    /// in EndBalance or EndMainBalance clears the progress shared by all of them.
+    /// in EndBalance, EndMainBalance or TaskOver, when a quest times out, clears the progress
+    /// shared by all of them, so the next quest starts at its first step.
     /// </summary>
     public static string LEVELCOUNT = "LevelCount";
     public static string NOVICECOUNT = "NoviceCount";   
@@ -278,6 +279,7 @@ public class NoviceTask : MonoBehaviour {
         {
             //任务失败
             TaskManager.instance.IsFailMainTask = true;
+            LevelCount = 0;
             TaskTimeOver.gameObject.SetActive(true);
             TaskOverText.text = "Game task time is over!" + "\n" + "\n" + "mission failed! failed!";
             TaskOverOK.onClick.AddListener(TaskTimeOverOK);
@@ -287,6 +289,7 @@ public class NoviceTask : MonoBehaviour {
         if (NewTaskTime.instance.TimeSpeededNew < System.DateTime.UtcNow && TaskManager.instance.IsFailNewTask == false)     //未点击新手任务窗口的领取按钮
         {
             TaskManager.instance.IsFailNewTask = true;
+            LevelCount = 0;
             TaskTimeOver.gameObject.SetActive(true);
             TaskManager.instance.FirstGuan = false;
             TaskManager.instance.TwoGuan = false;

@@ -89,7 +89,7 @@ public class ShopDialog : Dialog
             
             if (!IsHasBuy)
             {
-                TaskManager.instance.IsNomOneGift = true;
+                TaskManager.instance.IsNomTwoGift = true;
 
                 IsShow = true;
             }

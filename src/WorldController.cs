@@ -13,9 +13,9 @@ public class WorldController : BaseController
 		
 			base.Start ();
 			Debug.Log ("模式下翻展示banner");
-			YunBuAdManager.Instance.ShowInterstitial("pause",false,null);
 			if(PlayerData.instance.IsPopupAd == true&&PlayerData.instance.IsBuyAds == false)
 			{
+				YunBuAdManager.Instance.ShowInterstitial("pause",false,null);
 			}
        
         UpdateUI();

@@ -404,9 +404,10 @@ namespace UnityEngine
         {
             this.url = url;
             var uri = new Uri(url, UriKind.RelativeOrAbsolute);
-            fetch = !uri.IsAbsoluteUri || uri.IsFile
+            // Run off the caller, so a failure is reported through error, not thrown here.
+            fetch = System.Threading.Tasks.Task.Run(() => !uri.IsAbsoluteUri || uri.IsFile
                 ? System.IO.File.ReadAllBytesAsync(uri.IsAbsoluteUri ? uri.LocalPath : url)
-                : new System.Net.Http.HttpClient().GetByteArrayAsync(uri);
+                : new System.Net.Http.HttpClient().GetByteArrayAsync(uri));
         }
         public bool isDone { get { return fetch.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }

@@ -176,6 +176,15 @@ public class ShopTests : GameTest
         Assert.True(TaskManager.instance.IsNomOneGift);
         Assert.True(ShopDialog.instance.IsShow);
         Assert.False(PlayerData.instance.FirstGoShop);
+
+        TaskManager.instance.IsNomOneGift = false;
+        TaskManager.instance.IsBuyOneGift = true;
+        PlayerData.instance.FirstGoShop = true;
+        Host.Step();
+        OpenShop();
+        Scene.Click("Canvas/Shop(Clone)/Close");
+        Assert.False(TaskManager.instance.IsNomOneGift);
+        Assert.True(TaskManager.instance.IsNomTwoGift);
     }
 
     [Fact]

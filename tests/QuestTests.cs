@@ -199,10 +199,11 @@ public class NoviceQuestTests : GameTest
     }
 
     [Fact]
-    public void TimeoutShowsTheFailureOnceAndStopsTheSteps()
+    public void TimeoutShowsTheFailureOnceAndTheNextQuestStartsAtItsFirstStep()
     {
         QuestScene.Enter(0, 0, 7);
         Scene.Click("Canvas/NewTask/accept");
+        QuestScene.LevelCount = 4;
         NewTaskTime.instance.TimeSpeededNew = DateTime.UtcNow.AddMinutes(-1);
         Host.Step();
         Assert.Equal("Game task time is over!\n\nmission failed! failed!", QuestScene.Text("Canvas/TaskTimeOver/Text"));
@@ -214,14 +215,21 @@ public class NoviceQuestTests : GameTest
         QuestScene.Enter(0, 0, 8, taskCount: 1);
         Assert.False(QuestScene.Shown("Canvas/TaskTimeOver"));
         Assert.False(QuestScene.Shown("Novicetask"));
-        Assert.Equal(1, QuestScene.LevelCount);
+        Assert.Equal(0, QuestScene.LevelCount);
+
+        QuestScene.Enter(0, 2, 0);
+        Scene.Click("Canvas/MainTask/accept");
+        QuestScene.Enter(0, 2, 1, taskCount: 1);
+        Assert.Equal("1\n/\n9", QuestScene.Text(MainQuestTests.Count));
+        QuestScene.Enter(0, 2, 2, taskCount: 1);
+        Assert.Equal("2\n/\n9", QuestScene.Text(MainQuestTests.Count));
         Assert.Empty(Host.errors);
     }
 }
 
 public class MainQuestTests : GameTest
 {
-    const string Count = "Canvas/Novicetask/MainTask/Scrollbar Vertical/countText";
+    public const string Count = "Canvas/Novicetask/MainTask/Scrollbar Vertical/countText";
 
     static void QuestRunning(int levelCount)
     {

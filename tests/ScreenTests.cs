@@ -279,6 +279,11 @@ public class FriendMapTests : GameTest, IDisposable
         Host.LoadScene(0);
         Host.Step(); Host.Step();
         Assert.Equal(shown.Select(a => a.sprite), avatars().Select(a => a.sprite));
+
+        Array.Clear(CGameState.friendAvatars, 0, CGameState.friendAvatars.Length);
+        Host.LoadScene(0);
+        for (int i = 0; i < 20; i++) { Host.Step(); Thread.Sleep(5); }
+        Assert.All(avatars(), a => Assert.Null(a.sprite));
         Assert.Empty(Host.errors);
     }
 }
@@ -286,7 +291,7 @@ public class FriendMapTests : GameTest, IDisposable
 public class WorldSelectTests : GameTest
 {
     [Fact]
-    public void WorldSelectShowsAnInterstitialOnEntry()
+    public void WorldSelectShowsAnInterstitialOnEntryUnlessAdsAreBought()
     {
         string entered = null;
         int shown = YunBuAdManager.Instance.interstitialsShown;
@@ -299,6 +304,11 @@ public class WorldSelectTests : GameTest
         Host.LoadScene(1);
         Host.Run(1f);
         Assert.Equal("SelectWorld", entered);
+        Assert.Equal(shown + 1, YunBuAdManager.Instance.interstitialsShown);
+
+        PlayerData.instance.IsBuyAds = true;
+        Host.LoadScene(1);
+        Host.Run(1f);
         Assert.Equal(shown + 1, YunBuAdManager.Instance.interstitialsShown);
         Assert.Empty(Host.errors);
     }
