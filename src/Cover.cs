@@ -13,8 +13,15 @@ public class Cover : MonoBehaviour
     {
         UpdateCover();
 
-        // Resize the bars whenever the screen size changes.
+        // Resize the bars whenever the screen size changes, with one handler however often this
+        // and the scene load subscribe.
+        UICamera.instance.onScreenSizeChanged -= UpdateCover;
         UICamera.instance.onScreenSizeChanged += UpdateCover;
+    }
+
+    void OnDestroy()
+    {
+        UICamera.instance.onScreenSizeChanged -= UpdateCover;
     }
 
 	void OnEnable()
@@ -31,6 +38,7 @@ public class Cover : MonoBehaviour
 	{
         UpdateCover();
 
+        UICamera.instance.onScreenSizeChanged -= UpdateCover;
         UICamera.instance.onScreenSizeChanged += UpdateCover;
 	}
 

@@ -85,7 +85,7 @@ public class FriendAvatars : MonoBehaviour
 				break;
 			}
 			int friendLevel = friendLevels[index];
-			if (friendLevel <= 50) 
+			if (friendLevel >= 1 && friendLevel <= 50) 
 			{
 				
 				Transform tran = levelsTransform.GetChild(friendLevel - 1);

@@ -698,7 +698,7 @@ public class NoviceTask : MonoBehaviour {
             TaskManager.instance.IsFailMainTask = false;
             Linedrawer.gameObject.SetActive(false);
             MainTaskAccept.onClick.AddListener(CloseMainTask);           //第1主线特效窗提示窗口关闭按钮
-            LevelCount += 1;      //第1主线过2关
+            LevelCount = 1;      //第1主线过2关
         }
         else if (Prefs.currentWorld == 0 && Prefs.currentSubWorld == 2 && Prefs.currentLevel == 0 && TaskManager.instance.FirstMaine == true
             && TaskManager.instance.IsFailMainTask == false)              //进入第1主线任务
@@ -866,7 +866,7 @@ public class NoviceTask : MonoBehaviour {
             TaskManager.instance.IsFailMainTask = false;
             Linedrawer.gameObject.SetActive(false);
             MainTaskAccept.onClick.AddListener(CloseMainTask);           //第1主线特效窗提示窗口关闭按钮
-            LevelCount += 1;      //第1主线过2关
+            LevelCount = 1;      //第1主线过2关
         }
         else if (Prefs.currentWorld == 1 && Prefs.currentSubWorld == 2 && Prefs.currentLevel == 0 && TaskManager.instance.SecondMain == true
             && TaskManager.instance.IsFailMainTask == false)              //进入第2主线任务的第一主线任务主任务窗口
@@ -1030,7 +1030,7 @@ public class NoviceTask : MonoBehaviour {
             TaskManager.instance.IsFailMainTask = false;
             Linedrawer.gameObject.SetActive(false);
             MainTaskAccept.onClick.AddListener(CloseMainTask);           //第1主线特效窗提示窗口关闭按钮
-            LevelCount += 1;      //第1主线过2关
+            LevelCount = 1;      //第1主线过2关
         }
         else if (Prefs.currentWorld == 2 && Prefs.currentSubWorld == 2 && Prefs.currentLevel == 0 && TaskManager.instance.ThirdMain == true
             && TaskManager.instance.IsFailMainTask == false)              //进入第2主线任务的第一主线任务主任务窗口
@@ -1194,7 +1194,7 @@ public class NoviceTask : MonoBehaviour {
             TaskManager.instance.IsFailMainTask = false;
             Linedrawer.gameObject.SetActive(false);
             MainTaskAccept.onClick.AddListener(CloseMainTask);           //第1主线特效窗提示窗口关闭按钮
-            LevelCount += 1;      //第1主线过2关
+            LevelCount = 1;      //第1主线过2关
         }
         else if (Prefs.currentWorld == 3 && Prefs.currentSubWorld == 2 && Prefs.currentLevel == 0 && TaskManager.instance.FourthMain == true
             && TaskManager.instance.IsFailMainTask == false)              //进入第2主线任务的第一主线任务主任务窗口
@@ -1358,7 +1358,7 @@ public class NoviceTask : MonoBehaviour {
             TaskManager.instance.IsFailMainTask = false;
             Linedrawer.gameObject.SetActive(false);
             MainTaskAccept.onClick.AddListener(CloseMainTask);           //第1主线特效窗提示窗口关闭按钮
-            LevelCount += 1;      //第1主线过2关
+            LevelCount = 1;      //第1主线过2关
         }
         else if (Prefs.currentWorld == 4 && Prefs.currentSubWorld == 2 && Prefs.currentLevel == 0 && TaskManager.instance.FifthMain == true
             && TaskManager.instance.IsFailMainTask == false)              //进入第2主线任务的第一主线任务主任务窗口
@@ -1522,7 +1522,7 @@ public class NoviceTask : MonoBehaviour {
             TaskManager.instance.IsFailMainTask = false;
             Linedrawer.gameObject.SetActive(false);
             MainTaskAccept.onClick.AddListener(CloseMainTask);           //第1主线特效窗提示窗口关闭按钮
-            LevelCount += 1;      //第1主线过2关
+            LevelCount = 1;      //第1主线过2关
         }
         else if (Prefs.currentWorld == 5 && Prefs.currentSubWorld == 2 && Prefs.currentLevel == 0 && TaskManager.instance.SixthMain == true
             && TaskManager.instance.IsFailMainTask == false)              //进入第2主线任务的第一主线任务主任务窗口

@@ -40,6 +40,7 @@ public class RollGold : MonoBehaviour
 		{
 			elapsedTime = Time.realtimeSinceStartup - startTime;
 
+			rotation.eulerAngles = new Vector3(startAngles + (dstAngles - startAngles) * Mathf.Min(elapsedTime / runTime, 1f), 0, 0);
 			obj.transform.rotation = rotation;
 			yield return new WaitForSeconds(0.01f);
 		}

@@ -345,10 +345,12 @@ public class SideQuests : MonoBehaviour {
     }
 
     /// <summary>
-    /// Same reset as a timeout, but this one also moves on to the win dialog.
+    /// Same reset as a timeout, but this one also moves on to the win dialog, and only for this
+    /// failure: the listener is removed so a later notice's OK does not open it again.
     /// </summary>
     void TaskTimeOverLevel()
     {
+        TaskOverOK.onClick.RemoveListener(TaskTimeOverLevel);
         TaskTimeOver.gameObject.SetActive(false);
         Sidequest.gameObject.SetActive(false);
         WordTask.gameObject.SetActive(false);

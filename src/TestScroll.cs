@@ -296,13 +296,14 @@ public class TestScroll : MonoBehaviour
 
     /// <summary>
     /// In the Home scene closing always quits; it pays the prize only if one was rolled and
-    /// otherwise marks the slot as still pending.
+    /// otherwise marks the slot as still pending. A prize already paid by OK (the OK button is
+    /// then hidden) is not paid again.
     /// </summary>
     public void OnClickClose()
     {      
         if (AddOne > 0 && SceneManager.GetActiveScene().name=="Home" )
         {
-            StartCoroutine(RewardedSlot(AddOne));
+            if (OkButton.gameObject.activeSelf) StartCoroutine(RewardedSlot(AddOne));
             SlotMachineDialog.instance.OnQuit();
             return;
         }
@@ -319,7 +320,7 @@ public class TestScroll : MonoBehaviour
         if (AddOne > 0 && Prefs.currentWorld == 0 && Prefs.currentSubWorld == 0 && Prefs.currentLevel == 11 || Prefs.currentLevel == 17)
         {
             Debug.Log("走这个");
-            StartCoroutine(RewardedSlot(AddOne));
+            if (OkButton.gameObject.activeSelf) StartCoroutine(RewardedSlot(AddOne));
             SlotMachineDialog.instance.OnQuit();
             DialogController.instance.ShowDialog(DialogType.Win, DialogShow.REPLACE_CURRENT);
         }     

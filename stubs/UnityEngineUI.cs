@@ -20,6 +20,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (var call in listeners.ToList()) call(); }
 
         // The copy calls the same methods on the remapped targets (a prefab's listeners on its copy).

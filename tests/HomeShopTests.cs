@@ -307,6 +307,22 @@ public class SlotMachineTests : GameTest
         Assert.Null(GameObject.Find(Slot));
         Assert.True(GameObject.Find("Canvas/Win(Clone)") != null);
         Assert.True(CurrencyController.GetBalance() > first);
+
+        // At level 17, closing after OK declines the second spin: the prize is not paid twice.
+        Prefs.currentLevel = 17;
+        Scene.Click("Canvas/Win(Clone)/Close");
+        Host.Step();
+        Scene.Click("Canvas/Mainpanel/Slot");
+        Spin(5);
+        int before = CurrencyController.GetBalance();
+        Scene.Click(Slot + "/OK");
+        Host.Step();
+        int paid = CurrencyController.GetBalance();
+        Assert.True(paid > before && GameObject.Find(Slot + "/Again") != null);
+        Scene.Click(Slot + "/Close");
+        Host.Step();
+        Assert.Null(GameObject.Find(Slot));
+        Assert.Equal(paid, CurrencyController.GetBalance());
         Assert.Empty(Host.errors);
     }
 
@@ -325,7 +341,9 @@ public class SlotMachineTests : GameTest
         Func<GameObject, float> angle = reel => reel.transform.rotation.eulerAngles.x;
         Host.Run(3.5f);
         Assert.NotEqual(0f, angle(roll.slotOneObj));
-        Assert.Equal(0f, angle(roll.slotTwoObj));
+        float two = angle(roll.slotTwoObj);
+        Host.Step();
+        Assert.True(two > 345 && angle(roll.slotTwoObj) > two, "reel two turns during its run: " + two);
         Host.Run(2f);
         foreach (var reel in new[] { roll.slotOneObj, roll.slotTwoObj, roll.slotTreObj })
         {

@@ -241,6 +241,7 @@ public class MainQuestTests : GameTest
     [Fact]
     public void PromptAtSubWorld2StartsTheQuestAndAcceptOpensItsWindowWithAnHourCountdown()
     {
+        QuestScene.LevelCount = 5;      // steps of an unfinished novice quest
         QuestScene.Enter(0, 2, 0);
         Assert.True(QuestScene.Shown("Canvas/MainTask"));
         Assert.Equal(1, QuestScene.LevelCount);
@@ -448,6 +449,18 @@ public class SideQuestTests : GameTest, IDisposable
         Host.Step();
         Assert.True(QuestScene.Shown("Canvas/Win(Clone)"));
         Assert.False(QuestScene.Shown("Canvas/Sidequests"));
+
+        // A word task of a new day times out in the same scene: its OK does not show the win again.
+        Scene.Click("Canvas/Win(Clone)/Close");
+        UnityEngine.Random.InitState(WordSeed);
+        TaskManager.instance.IsFirstTime = true;
+        Host.Step();
+        SideQuestsTime.instance.TimeSpeededThird = DateTime.UtcNow.AddMinutes(-1);
+        Host.Step();
+        Scene.Click("Canvas/TaskTimeOver/Image");
+        Host.Step();
+        Assert.False(QuestScene.Shown("Canvas/TaskTimeOver"));
+        Assert.False(QuestScene.Shown("Canvas/Win(Clone)"));
         Assert.Empty(Host.errors);
     }
 }

@@ -252,8 +252,8 @@ public class FriendMapTests : GameTest, IDisposable
         string file = Path.GetTempFileName();
         File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
         string url = new Uri(file).AbsoluteUri;
-        PlayerPrefs.SetString(FaceController.FRIEND_AVATAR_URLS, string.Join("|", Enumerable.Repeat(url, 4)));
-        PlayerPrefs.SetString(FaceController.FRIEND_LEVELS, "2|2|3|60");
+        PlayerPrefs.SetString(FaceController.FRIEND_AVATAR_URLS, string.Join("|", Enumerable.Repeat(url, 5)));
+        PlayerPrefs.SetString(FaceController.FRIEND_LEVELS, "2|2|3|60|0");
         Host.AddScene("Map", () =>
         {
             var levels = Scene.Make("Levels").transform;
@@ -349,6 +349,17 @@ public class ScreenFitTests : GameTest, IDisposable
         Screen.width = 1080;
         Host.Step();
         Assert.False(cover.left.gameObject.activeSelf || cover.right.gameObject.activeSelf);
+
+        // Kept across a scene load, the bars are still sized once for each change of the screen.
+        UICamera.instance.virtualWidth = 3000;
+        UnityEngine.Object.DontDestroyOnLoad(UICamera.instance);
+        UnityEngine.Object.DontDestroyOnLoad(cover);
+        Host.AddScene("Next", () => { });
+        Host.LoadScene(0);
+        Host.Step();
+        Screen.width = 720;
+        Host.Step();
+        Assert.Equal(1000f, cover.left.sizeDelta.x, 3);
         Assert.Empty(Host.errors);
     }
 
