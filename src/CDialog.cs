@@ -8,7 +8,6 @@ public class OkDialog : Dialog
 	/// </summary>
 	public virtual void OnOkClick()
 	{
-		Sound.instance.PlayButton(Sound.Button.Default);
 		if (onOkClick != null)
 		{
 			onOkClick();

@@ -9,7 +9,7 @@ public class ChangeScene : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
                 _instance = new ChangeScene();
             return _instance;
         }

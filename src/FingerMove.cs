@@ -13,7 +13,7 @@ public class FingerMove : MonoBehaviour
     void Start()
     {
         // Starts at the first path point, so the looping path begins where the finger already is.
-        gameObject.transform.position = targetPos;
+        gameObject.transform.localPosition = targetPos;
         MovePath();
     }
 

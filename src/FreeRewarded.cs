@@ -23,7 +23,7 @@ public class FreeRewarded : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new FreeRewarded();
             }

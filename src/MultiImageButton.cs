@@ -55,13 +55,13 @@ public class MultiImageButton : Button
 			{
 			case Transition.ColorTint:
 				{
-					// Only ColorTint is handled; any other transition throws while the object is
-					// active.
+					// ColorTint tints every child graphic; other transitions work as on a stock button.
 					ColorTween(color * this.colors.colorMultiplier, instant);
 					break;
 				}
 			default:
-				throw new NotSupportedException();
+				base.DoStateTransition(state, instant);
+				break;
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public class NewTaskTime : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new NewTaskTime();
             }

@@ -59,7 +59,7 @@ public class NoviceTask : MonoBehaviour {
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new NoviceTask();
             }
@@ -83,7 +83,7 @@ public class NoviceTask : MonoBehaviour {
 
     void Start()
     {
-
+        _instance = this;
         world = Prefs.currentWorld;
         subWorld = Prefs.currentSubWorld;
         level = Prefs.currentLevel;

@@ -8,7 +8,7 @@ public class ShopDialog : Dialog
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new ShopDialog();
             }

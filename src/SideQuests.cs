@@ -54,7 +54,7 @@ public class SideQuests : MonoBehaviour {
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new SideQuests();
             }
@@ -64,7 +64,7 @@ public class SideQuests : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-
+        _instance = this;
         WordTask = Sidequest.transform.Find("Word").GetComponent<Text>();
         LevelTask = Sidequest.transform.Find("Level").GetComponent<Text>();
         WordTextCount = WordTask.transform.Find("Text").GetComponent<Text>();

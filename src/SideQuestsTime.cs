@@ -22,7 +22,7 @@ public class SideQuestsTime : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new SideQuestsTime();
             }

@@ -16,7 +16,7 @@ public class TaskTime : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new TaskTime();
             }

@@ -16,7 +16,7 @@ public class Timers : MonoBehaviour
     {
         get
         {
-            if (_instance == null)
+            if (ReferenceEquals(_instance, null))
             {
                 _instance = new Timers();
             }
